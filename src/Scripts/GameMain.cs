@@ -829,6 +829,7 @@ public static class GameMain {
 			if (Pay (rent + debt)) {
 				stat.cashLostRent += (rent + debt);
 				gui.RentFeedback (rent + debt);
+				debt = 0;
 
 				return true;
 			} else {

@@ -1,0 +1,7 @@
+using System;
+
+public static class Program {
+  public static void Main() {
+    new Player(Console.In, Console.Out).Run();
+  }
+}
