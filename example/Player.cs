@@ -21,25 +21,23 @@ public class Player {
     Time.deltaTime = FRAME_TIME;
     Application.levelToLoad = null;
     Application.quitting = false;
-    GUI.clicked = null;
     LoadLevel("Main");
     
-    while (true) {
-      // Frames until a pass draws a button
-      do {
-        foreach (MonoBehaviour script in scene) {
-          Call(script, "Update");
-        }
-        Pass();
-        if (Application.quitting) {
-          return;
-        }
-      } while (GUI.buttons.Count == 0);
+    string label = null;
+    while (!Application.quitting) {
+      // The label typed is clicked in the next frame; a later one that draws a button is printed
+      GUI.clicked = label;
+      bool clicking = label != null;
+      label = null;
+      Frame();
+      if (clicking || GUI.buttons.Count == 0 || Application.quitting) {
+        continue;
+      }
       
       foreach (string text in GUI.drawn) {
         output.WriteLine(text);
       }
-      string label = input.ReadLine();
+      label = input.ReadLine();
       while (label != null && !GUI.buttons.Contains(label)) {
         output.WriteLine("There is no button [" + label + "].");
         label = input.ReadLine();
@@ -47,20 +45,17 @@ public class Player {
       if (label == null) {
         return;
       }
-      
-      // The click, in the next pass
-      GUI.clicked = label;
-      Pass();
-      if (Application.quitting) {
-        return;
-      }
     }
   }
   
-  // One OnGUI pass; a level that a script asked for replaces the scene after it.
-  private void Pass() {
+  // One frame: every script's Update, then its OnGUI pass. A level that a script asked for
+  // replaces the scene after the pass.
+  private void Frame() {
     GUI.drawn.Clear();
     GUI.buttons.Clear();
+    foreach (MonoBehaviour script in scene) {
+      Call(script, "Update");
+    }
     foreach (MonoBehaviour script in scene) {
       Call(script, "OnGUI");
     }
@@ -75,6 +70,7 @@ public class Player {
   // The first scene is the main camera with the game; the scene "Status" holds the status screen.
   private void LoadLevel(string name) {
     scene = new List<MonoBehaviour>();
+    Camera.main = null;
     if (name == "Status") {
       scene.Add((MonoBehaviour) new GameObject("Status").AddComponent(typeof(StatusScreen)));
     }
