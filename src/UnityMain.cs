@@ -788,8 +788,8 @@ public class UnityMain : MonoBehaviour, IGUI {
   }
   
   public void ParentDropFeedback(int amount) {
-    if (amount != 0 && GameMain.parent_income != 0) {
-      if (GameMain.parent_income - amount > 0) {
+    if (amount != 0) {
+      if (GameMain.parent_income != 0) {
         delayedMessages.Add("Due to financial problems, your parents have decided to send you " + currency + Math.Abs(amount) + " less per week. You now get " + currency + GameMain.parent_income + " per week.");
         GMsg("`messagebox");
       }

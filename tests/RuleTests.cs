@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Xunit;
 
 // The rules that the jobs rest on, in a started game: GameMain with the game's UnityMain as its gui.
@@ -97,11 +98,15 @@ public class RuleTests {
   [Fact]
   public void IncomesDropNoLowerThanZero() {
     GameMain.welfare_income = 50;
-    GameMain.parent_income = 100;
+    GameMain.parent_income = 130;
     Assert.Equal(50, GameMain.LoseWelfare(80));
     Assert.Equal(0, GameMain.welfare_income);
+    List<string> shown = ((UnityMain) GameMain.gui).delayedMessages;
+    Assert.Equal(30, GameMain.LoseParent(30));
+    Assert.Contains("You now get Y100 per week.", shown[shown.Count - 1]);
     Assert.Equal(100, GameMain.LoseParent(120));
     Assert.Equal(0, GameMain.parent_income);
+    Assert.Contains("can no longer support you", shown[shown.Count - 1]);
   }
   
   [Fact]
