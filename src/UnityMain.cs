@@ -132,7 +132,7 @@ public class UnityMain : MonoBehaviour, IGUI {
     inWindowStyle_normal.background = (Texture2D) Resources.Load("white");
     
     inWindowStyle = new GUIStyle();
-    inWindowStyle.normal = windowstyle_normal;
+    inWindowStyle.normal = inWindowStyle_normal;
     inWindowStyle.font = font;
     inWindowStyle.fontSize = 14;
     inWindowStyle.wordWrap = true;
