@@ -201,7 +201,7 @@ public class UnityMain : MonoBehaviour, IGUI {
     backPicture = (Texture2D) Resources.Load("general2back");
     
     backgroundChannel = (AudioSource) Camera.main.gameObject.AddComponent("AudioSource");
-    this.ChangeSound2("BackgroundNoisePassive");
+    this.PlaySound("BackgroundNoisePassive");
     
     log = new List<string>();
     backlog = new List<string>();
@@ -274,7 +274,7 @@ public class UnityMain : MonoBehaviour, IGUI {
               }
               return;
               case "picture":
-              ChangePicture2(delayedMessages[0]);
+              ShowPicture(delayedMessages[0]);
               delayedMessages.Remove(delayedMessages[0]);
               backlog.Remove(backlog[0]);
               linedelayleft = 0.01f;
@@ -284,7 +284,7 @@ public class UnityMain : MonoBehaviour, IGUI {
               }
               return;
               case "bgsound":
-              ChangeSound2(delayedMessages[0]);
+              PlaySound(delayedMessages[0]);
               delayedMessages.Remove(delayedMessages[0]);
               backlog.Remove(backlog[0]);
               linedelayleft = 0.01f;
@@ -374,11 +374,11 @@ public class UnityMain : MonoBehaviour, IGUI {
   
   public void EndGame(GameMain.EndingFlag ending) {
     ChangeSound("Silence");
-    this.EndGame2(ending);
+    this.ShowEnding(ending);
     
   }
   
-  public void EndGame2(GameMain.EndingFlag ending) {
+  public void ShowEnding(GameMain.EndingFlag ending) {
     Camera.main.backgroundColor = Color.black;
     string message = string.Empty;
     
@@ -416,58 +416,58 @@ public class UnityMain : MonoBehaviour, IGUI {
     GMsg("`picture");
   }
   
-  public void ChangePicture2(string name) {
-    int rn = -1;
+  public void ShowPicture(string name) {
+    int variants = -1;
     
     switch (name) {
       case "anime":
-      rn = 5;
+      variants = 5;
       break;
       case "board":
-      rn = 5;
+      variants = 5;
       break;
       case "game":
-      rn = 5;
+      variants = 5;
       break;
       case "general":
-      rn = 5;
+      variants = 5;
       break;
       case "manga":
-      rn = 5;
+      variants = 5;
       break;
       case "mmo":
-      rn = 5;
+      variants = 5;
       break;
       case "welfare":
-      rn = 3;
+      variants = 3;
       break;
       case "work":
-      rn = 5;
+      variants = 5;
       break;
       case "shopanime":
-      rn = 0;
+      variants = 0;
       break;
       case "shopfood":
-      rn = 0;
+      variants = 0;
       break;
       case "shopgames":
-      rn = 0;
+      variants = 0;
       break;
       case "shopmanga":
-      rn = 0;
+      variants = 0;
       break;
       case "outside":
-      rn = 0;
+      variants = 0;
       break;
     }
     
-    if (rn == -1) {
+    if (variants == -1) {
       return;
     }
     
     string picname = name;
-    if (rn > 0) {
-      int num = new System.Random().Next(rn) + 1;
+    if (variants > 0) {
+      int num = new System.Random().Next(variants) + 1;
       picname += num;
     }
     
@@ -485,7 +485,7 @@ public class UnityMain : MonoBehaviour, IGUI {
     GMsg("`bgsound");
   }
   
-  public void ChangeSound2(string name) {
+  public void PlaySound(string name) {
     currentsound = name;
     if (name == "Silence" || mute) {
       backgroundChannel.Stop();
@@ -1409,7 +1409,7 @@ public class UnityMain : MonoBehaviour, IGUI {
   public void MuteButton() {
     if (mute) {
       mute = false;
-      ChangeSound2(currentsound);
+      PlaySound(currentsound);
     }
     else {
       mute = true;
