@@ -187,7 +187,7 @@ public static class GameMain {
 	#endregion
 	#endregion
 
-	#region Constructors
+	#region GUI
 
 	// GUI HAS TO TIE ITSELF TO THE GAMEMAIN
 	// For example, the GameMain can mess with courage, the GUI needs to
@@ -678,12 +678,12 @@ public static class GameMain {
 		int rand_val = r.Next (1, 150);
 		gui.WorkFinishFeedback (rand_val);
 
-		int depCh = Convert.ToInt32 (Math.Round ((double)5.0f * ((float)(150 - rand_val) / 150.0f)));
+		int depCh = Convert.ToInt32 (Math.Round (5.0 * ((float)(150 - rand_val) / 150.0f)));
 		GainDepression (depCh);
 		gui.DepressionFeedback (depCh);
 		
 
-		ChangeHope (Convert.ToInt32 (Math.Round ((double)10.0f * ((float)(150 - rand_val) / 150.0f))));
+		ChangeHope (Convert.ToInt32 (Math.Round (10.0 * ((float)(150 - rand_val) / 150.0f))));
 		
 		GainCash (rand_val);//Randomized amount of cash
 		stat.cashGainedWork += rand_val;
@@ -849,9 +849,9 @@ public static class GameMain {
 
 	public static void CantPlayMMO() {
 		gui.MMOCantFeedback ();
-		int depressionDepress = Convert.ToInt32(Math.Round(depression * 0.4));
-		GainDepression (depressionDepress);
-		gui.DepressionFeedback (depressionDepress);
+		int depressionGain = Convert.ToInt32(Math.Round(depression * 0.4));
+		GainDepression (depressionGain);
+		gui.DepressionFeedback (depressionGain);
 	}
 	#endregion
 
