@@ -73,17 +73,17 @@ public class Item {
 	}
 
 	public static Item GetRandomFood (System.Collections.Generic.List<Item> items) {
-		System.Collections.Generic.List<Item> randomItems = new System.Collections.Generic.List<Item>();
+		System.Collections.Generic.List<Item> foodItems = new System.Collections.Generic.List<Item>();
 		foreach (Item i in items) {
 			if (i.type == ItemType.Food) {
-				randomItems.Add(i);
+				foodItems.Add(i);
 			}
 		}
-		if (randomItems.Count == 0) {
+		if (foodItems.Count == 0) {
 			return null;
 		}
-		int index = new System.Random().Next(randomItems.Count);
-		return randomItems[index];
+		int index = new System.Random().Next(foodItems.Count);
+		return foodItems[index];
 	}
 
 	public bool Use () {

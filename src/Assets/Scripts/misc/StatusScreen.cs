@@ -123,14 +123,14 @@ public class StatusScreen : MonoBehaviour {
 		seconds -= hours * 3600;
 		int minutes = System.Convert.ToInt32(System.Math.Floor(seconds / 60));
 		seconds -= minutes * 60;
-		int helper = System.Convert.ToInt32(System.Math.Floor(seconds));
+		int wholeSeconds = System.Convert.ToInt32(System.Math.Floor(seconds));
 		if (hours > 0) {
 			time += hours + "h";
 		}
 		if (minutes > 0) {
 			time += minutes + "m";
 		}
-		time += helper + "s";
+		time += wholeSeconds + "s";
 		Add ("Play time: " + time);
 		Add ("Version: " + GameMain.version);
 
